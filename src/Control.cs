@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Control : MonoBehaviour
+{
+	public static bool Stantion;
+}

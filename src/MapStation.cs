@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapStation : MonoBehaviour
+{
+	public float currKM;
+}
