@@ -41,7 +41,7 @@ public class door : MonoBehaviour
 						if (end && moveback) {
 								{
 										Debug.Log ("в магадан");
-										if (transform.parent.transform.localPosition.y != originalpos) {
+										if (Mathf.Abs (transform.parent.transform.localPosition.y - originalpos) > 0.005f) {
 												if (Left) {
 														transform.parent.transform.Translate (0f, -0.01f, 0f);
 												} else {

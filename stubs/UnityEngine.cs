@@ -132,6 +132,11 @@ namespace UnityEngine
 
 	public struct Vector2 { }
 
+	public static class Mathf
+	{
+		public static float Abs(float f) => MathF.Abs(f);
+	}
+
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
