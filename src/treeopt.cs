@@ -48,13 +48,12 @@ public class treeopt : MonoBehaviour
 						gos=GameObject.FindGameObjectsWithTag("TREE");
 			Debug.Log(gos.Length);
 				}
-		// Checks up to eleven entries per frame starting at x. Running past the end resets x and
-		// ends the loop.
+		// Checks up to eleven entries per frame starting at x. Running past the end ends the loop;
+		// x then wraps to 0 below.
 		for (int a =0; a<=10; a++) {
 						if(x+a>=gos.Length)
 							{							
 							a=1000;
-							x=0;
 							}
 						else if (gos [x+a] != null) {
 								if (Vector3.Distance (gos [x+a].transform.position, player.transform.position) < dist) {
