@@ -69,6 +69,7 @@ void Send(string message)
 }
 Send("Awake");
 Send("Start");
+GameObject.EndFrame();
 Time.deltaTime = 0.5f;
 var speeds = new List<float> { train.speedmax };
 float top = 0;
@@ -81,6 +82,7 @@ for (int f = 1; f <= 230; f++) {
 		d.gameObject.SendMessage("OnTriggerEnter", end);
 	}
 	Send("Update");
+	GameObject.EndFrame();
 	if (train.speedmax != speeds[^1]) speeds.Add(train.speedmax);
 	top = Math.Max(top, frame.localPosition.y);
 }

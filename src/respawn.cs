@@ -18,6 +18,7 @@ public class respawn : MonoBehaviour
 			// are stations.
 			for(int a = 0;a<stations.Length;a++)
 			{
+				stations[a].SetActive(false);
 				Destroy(stations[a]);
 				Instantiate(prefab[a]);
 			}

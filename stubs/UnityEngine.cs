@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, which is not here: not Unity itself. It holds the members that the
 // scripts in src/ call and what a host needs to drive a scene without the engine: the live objects
-// (GameObject.scene), SendMessage for the engine's calls, and Time.deltaTime for the frames.
+// (GameObject.scene), SendMessage for the engine's calls, EndFrame, and Time.deltaTime for the frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,8 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(Object obj) => GameObject.scene.Remove(obj as GameObject);
+		// As in the engine, the object stays in the scene, and is found, until the frame ends.
+		public static void Destroy(Object obj) => GameObject.dying.Add(obj as GameObject);
 
 		public static T FindObjectOfType<T>() => GameObject.scene.Where(g => g.activeSelf).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
@@ -34,6 +35,7 @@ namespace UnityEngine
 	{
 		// The live objects of the one scene; a prefab is a GameObject taken out of it.
 		public static List<GameObject> scene = new List<GameObject>();
+		internal static List<GameObject> dying = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
 		public string tag = "Untagged";
 		public Transform transform;
@@ -47,6 +49,13 @@ namespace UnityEngine
 		}
 
 		public void SetActive(bool value) => activeSelf = value;
+
+		// Called by whoever runs the frames, after Update: takes the destroyed objects out of the scene.
+		public static void EndFrame()
+		{
+			scene.RemoveAll(dying.Contains);
+			dying.Clear();
+		}
 
 		public T AddComponent<T>() where T : Component, new()
 		{

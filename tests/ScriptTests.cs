@@ -188,7 +188,10 @@ public class ScriptTests
 		r.prefab = prefabs;
 		Send(r, "Awake");
 		Send(r, "OnTriggerEnter", player);
-		Assert.Equal(new[] { "A(Clone)", "B(Clone)" }, r.stations.Select(s => s.name));
+		GameObject.EndFrame();
+		Send(r, "OnTriggerEnter", player);
+		GameObject.EndFrame();
+		Assert.Equal(new[] { "A(Clone)", "B(Clone)" }, GameObject.FindGameObjectsWithTag("Station").Select(s => s.name));
 	}
 
 	treeopt Trees(int count)
@@ -206,6 +209,7 @@ public class ScriptTests
 	{
 		var t = Trees(3000);
 		Send(t, "Awake");
+		GameObject.EndFrame();
 		var left = GameObject.FindGameObjectsWithTag("TREE");
 		Assert.InRange(left.Length, 850, 1150);
 		Send(t, "Start");
