@@ -45,7 +45,7 @@ public class treeopt : MonoBehaviour
 		void Update ()
 		{
 		if (gos.Length > 1000) {
-						gos=GameObject.FindGameObjectsWithTag("TREE");
+						gos=System.Array.FindAll(gos, g => g != null);
 			Debug.Log(gos.Length);
 				}
 		// Checks up to eleven entries per frame starting at x. Running past the end ends the loop;

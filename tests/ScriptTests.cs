@@ -233,4 +233,14 @@ public class ScriptTests
 		Frames(t, 1);
 		Assert.Equal(4, trees.Count(g => g.activeSelf));
 	}
+
+	[Fact]
+	public void TreesCulledInLargeForestComeBackWhenNear()
+	{
+		var t = Trees(1100);
+		Send(t, "Start");
+		player.transform.position = new Vector3(100, 0, 0);
+		Frames(t, 111);
+		Assert.All(GameObject.scene.Where(g => g.tag == "TREE"), g => Assert.Equal(g.transform.position.x > 10, g.activeSelf));
+	}
 }
