@@ -9,7 +9,7 @@ public class circle : MonoBehaviour
 						// Moves every path point from index 748 onward onto this trigger's
 						// position.
 						for (int a = 748; a < FindObjectOfType<Train>().path.Length; a++) {
-				FindObjectOfType<Train>().path [a] = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+				FindObjectOfType<Train>().path [a] = transform.position;
 						}
 				}
 		}

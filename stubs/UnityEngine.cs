@@ -18,7 +18,7 @@ namespace UnityEngine
 			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
 			copy.transform.position = original.transform.position;
 			foreach (var c in original.components) {
-				var clone = (Component)((Object)c).MemberwiseClone();
+				var clone = (Component)c.MemberwiseClone();
 				clone.gameObject = copy;
 				copy.components.Add(clone);
 			}
