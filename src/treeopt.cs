@@ -8,7 +8,7 @@ public class treeopt : MonoBehaviour
 		Vector2[]vs;
 		public float tupd;
 		float t;
-		int x;
+		int batchStart;
 		
 		void Awake()
 		{
@@ -18,10 +18,10 @@ public class treeopt : MonoBehaviour
 			
 		for(int a=0;a<gos.Length;a++)
 			{
-			// The integer Range excludes 10, so num is 1 to 9. Values 4 to 9 are destroyed, about
+			// The integer Range excludes 10, so roll is 1 to 9. Values 4 to 9 are destroyed, about
 			// two thirds of the trees.
-			int num=Random.Range(1,10);
-			if(num>=4)
+			int roll=Random.Range(1,10);
+			if(roll>=4)
 					{
 					Destroy(gos[a]);
 				
@@ -48,25 +48,25 @@ public class treeopt : MonoBehaviour
 						gos=System.Array.FindAll(gos, g => g != null);
 			Debug.Log(gos.Length);
 				}
-		// Checks up to eleven entries per frame starting at x. Running past the end ends the loop;
-		// x then wraps to 0 below.
+		// Checks up to eleven entries per frame starting at batchStart. Running past the end ends
+		// the loop; batchStart then wraps to 0 below.
 		for (int a =0; a<=10; a++) {
-						if(x+a>=gos.Length)
+						if(batchStart+a>=gos.Length)
 							{							
 							a=1000;
 							}
-						else if (gos [x+a] != null) {
-								if (Vector3.Distance (gos [x+a].transform.position, player.transform.position) < dist) {
-										gos [x+a].SetActive (true);
+						else if (gos [batchStart+a] != null) {
+								if (Vector3.Distance (gos [batchStart+a].transform.position, player.transform.position) < dist) {
+										gos [batchStart+a].SetActive (true);
 								} else {
-										gos [x+a].SetActive (false);
+										gos [batchStart+a].SetActive (false);
 								}
 						}
 				}
-		// x moves 10 while 11 entries are checked, so each batch overlaps the next by one.
-		x += 10;
-		if (x >= gos.Length){
-			x=0;
+		// batchStart moves 10 while 11 entries are checked, so each batch overlaps the next by one.
+		batchStart += 10;
+		if (batchStart >= gos.Length){
+			batchStart=0;
 		}
 		}
 }
